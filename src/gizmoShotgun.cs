@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 [RequireComponent(typeof(BoxCollider))]
-public class gizmoShotgunTest : MonoBehaviour
+public class gizmoShotgun : MonoBehaviour
 {
 	    private float _sensitivity = 0;
 	    private Vector3 _mouseReference;

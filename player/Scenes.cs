@@ -1,0 +1,74 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    /// <summary>
+    /// The scenes, one builder a scene, registered by name for Application.LoadLevel. A builder makes
+    /// the objects that the scripts find or are given, with the inspector values a real scene would
+    /// give; clips and sprites are blank placeholders named after their field.
+    /// </summary>
+    public static partial class Scenes
+    {
+        public static void Register()
+        {
+            Engine.Scenes["intro"] = Intro;
+            Engine.Scenes["mainScene"] = Common;
+        }
+
+        /// <summary>The camera and "_init", which every scene has.</summary>
+        static void Common()
+        {
+            GameObject cam = Obj("Main Camera", null, 0, 0);
+            cam.tag = "MainCamera";
+            cam.transform.position = new Vector3(0, 0, -10);
+            cam.AddComponent<Camera>();
+            GameObject init = Obj("_init", null, 0, 0);
+            init.AddComponent<main_init>();
+            init.AddComponent<_initScript_globalVar>();
+        }
+
+        static GameObject Obj(string name, GameObject parent, float x, float y)
+        {
+            var go = new GameObject(name);
+            if (parent != null) go.transform.parent = parent.transform;
+            go.transform.localPosition = new Vector3(x, y, 0);
+            return go;
+        }
+
+        static AudioClip Clip(string name) => new AudioClip { name = name };
+
+        static AudioSource Sound(GameObject go, string clip)
+        {
+            var source = go.AddComponent<AudioSource>();
+            if (clip != null) source.clip = Clip(clip);
+            return source;
+        }
+
+        /// <summary>LoadScene: the intro's models, description, sound and prompt; the banner.</summary>
+        static void Intro()
+        {
+            Common();
+            GameObject canvas = Obj("Canvas", null, 0, 0);
+            Obj("Panel", canvas, 0, 0).AddComponent<Image>();
+            Obj("PanelOruzje", canvas, -3, 0).AddComponent<Image>();
+            GameObject opis = Obj("Opis", canvas, 3, 0);
+            opis.AddComponent<Text>();
+            opis.AddComponent<tx_LOC>();
+            GameObject prompt = Obj("continue", canvas, 0, -4);
+            prompt.AddComponent<Text>();
+            prompt.SetActive(false);
+            GameObject banner = Obj("banner", canvas, 0, 4);
+            banner.AddComponent<_banner>().url = "https://example.com/banner";
+            banner.AddComponent<_bannerURL>();
+            GameObject load = Obj("LoadScene", null, 0, 0);
+            Sound(load, "Snd");
+            var scene = load.AddComponent<LoadScene>();
+            scene.Snd = load;
+            scene.Opis = opis;
+            scene.continueGO = prompt;
+            scene.Menu_Oruzja = new Sprite[8];
+            for (int i = 0; i < 8; i++) scene.Menu_Oruzja[i] = new Sprite { name = "Menu_Oruzja" + i };
+        }
+    }
+}
