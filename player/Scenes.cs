@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,28 +14,28 @@ namespace Player
         public static void Register()
         {
             Engine.Scenes["intro"] = Intro;
-            Engine.Scenes["mainScene"] = Common;
+            Engine.Scenes["mainScene"] = Revolver;
         }
 
         /// <summary>The camera and "_init", which every scene has.</summary>
         static void Common()
         {
-            GameObject cam = Obj("Main Camera", null, 0, 0);
+            GameObject cam = Obj("Main Camera", null, 0, 0, typeof(Camera));
             cam.tag = "MainCamera";
             cam.transform.position = new Vector3(0, 0, -10);
-            cam.AddComponent<Camera>();
-            GameObject init = Obj("_init", null, 0, 0);
-            init.AddComponent<main_init>();
-            init.AddComponent<_initScript_globalVar>();
+            Obj("_init", null, 0, 0, typeof(main_init), typeof(_initScript_globalVar));
         }
 
-        static GameObject Obj(string name, GameObject parent, float x, float y)
+        static GameObject Obj(string name, GameObject parent, float x, float y, params Type[] components)
         {
             var go = new GameObject(name);
             if (parent != null) go.transform.parent = parent.transform;
             go.transform.localPosition = new Vector3(x, y, 0);
+            foreach (Type type in components) go.AddComponent(type);
             return go;
         }
+
+        static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();
 
         static AudioClip Clip(string name) => new AudioClip { name = name };
 
@@ -50,20 +51,17 @@ namespace Player
         {
             Common();
             GameObject canvas = Obj("Canvas", null, 0, 0);
-            Obj("Panel", canvas, 0, 0).AddComponent<Image>();
-            Obj("PanelOruzje", canvas, -3, 0).AddComponent<Image>();
-            GameObject opis = Obj("Opis", canvas, 3, 0);
-            opis.AddComponent<Text>();
-            opis.AddComponent<tx_LOC>();
-            GameObject prompt = Obj("continue", canvas, 0, -4);
-            prompt.AddComponent<Text>();
+            Obj("Panel", canvas, 0, 0, typeof(Image));
+            Obj("PanelOruzje", canvas, -3, 0, typeof(Image));
+            GameObject opis = Obj("Opis", canvas, 3, 0, typeof(Text), typeof(tx_LOC));
+            GameObject prompt = Obj("continue", canvas, 0, -4, typeof(Text));
             prompt.SetActive(false);
             GameObject banner = Obj("banner", canvas, 0, 4);
-            banner.AddComponent<_banner>().url = "https://example.com/banner";
-            banner.AddComponent<_bannerURL>();
+            Add<_banner>(banner).url = "https://example.com/banner";
+            Add<_bannerURL>(banner);
             GameObject load = Obj("LoadScene", null, 0, 0);
             Sound(load, "Snd");
-            var scene = load.AddComponent<LoadScene>();
+            var scene = Add<LoadScene>(load);
             scene.Snd = load;
             scene.Opis = opis;
             scene.continueGO = prompt;

@@ -32,6 +32,7 @@ public class gunflash : MonoBehaviour {
 
 	public void firesprite()
 	{
+		StartCoroutine(firespritewait());
 	}
 
 	/// <summary>

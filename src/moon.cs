@@ -27,6 +27,8 @@ public class moon : MonoBehaviour {
 				guncontrol.moontrig = true;
 				guncontrol.metakint = guncontrol.bulletnumber;
 				Debug.Log(guncontrol.metakint);
+				StartCoroutine("moonwait");
+				StartCoroutine("Shake");
 			}
 		}
 	}

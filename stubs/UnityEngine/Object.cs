@@ -29,6 +29,7 @@ namespace UnityEngine
             GameObject copy = ((GameObject)original).Clone(original.name + "(Clone)");
             copy.transform.position = position;
             copy.transform.rotation = rotation;
+            Engine.Print(copy.name, "Instantiate");
             Engine.Activate(copy);
             return copy;
         }
