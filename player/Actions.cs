@@ -37,7 +37,7 @@ namespace Player
             if (a.Length == 0) return;
             bool named = a[0] == "click" || a[0] == "press" || a[0] == "release" || a[0] == "drag" || a[0] == "send";
             GameObject go = named ? Find(a[1]) : null;
-            if (named && go == null) return;
+            if (named && go == null || a[0] != "send" && go != null && !Touchable(go)) return;
             switch (a[0])
             {
                 case "click":
@@ -86,6 +86,14 @@ namespace Player
             GameObject go = GameObject.Find(name);
             if (go == null) Engine.Print("player", "no active object " + name);
             return go;
+        }
+
+        /// <summary>As in the engine, the mouse reaches only an object with an enabled collider.</summary>
+        static bool Touchable(GameObject go)
+        {
+            Collider c = go.GetComponent<Collider>();
+            if (c == null || !c.enabled) Engine.Print("player", go.name + " has no enabled collider");
+            return c != null && c.enabled;
         }
 
         static void Press(GameObject go)

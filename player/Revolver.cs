@@ -34,10 +34,7 @@ namespace Player
             hammer.BTrigerAudioRel = Sound(oroz, "BTrigerAudioRel");
 
             GameObject okidac = Obj("okidac", revolver, -1.5f, -1, typeof(Animator), typeof(AudioSource), typeof(BoxCollider));
-            var trigger = Add<trigerscript>(okidac);
-            trigger.Shot = Clip("Shot");
-            trigger.Empty = Clip("Empty");
-            trigger.Locked = Clip("Locked");
+            Add<trigerscript>(okidac);
 
             Obj("Indicator", null, 6, 3, typeof(SpriteRenderer), typeof(Spinning)).GetComponent<Renderer>().enabled = false;
             Add<metakload>(Obj("metakload", null, -6, -3, typeof(SpriteRenderer), typeof(BoxCollider))).metakobj =
@@ -53,8 +50,6 @@ namespace Player
 
             GameObject ejector = Obj("gunempty", null, 6, -3, typeof(AudioSource), typeof(BoxCollider));
             var eject = Add<gunempty>(ejector);
-            eject.EjectingRodClip = Clip("EjectingRodClip");
-            eject.Puni = Clip("Puni");
             eject.Prazni = Sound(Obj("Prazni", ejector, 0, 0), "Prazni");
             eject.NijeSpusten = Sound(Obj("NijeSpusten", ejector, 0, 0), "NijeSpusten");
             eject.gunobj = gun;
@@ -73,8 +68,6 @@ namespace Player
             var loader = Add<DragObjRev>(go);
             loader.initialPosition = new Vector2(x, y);
             loader.toScalePos = 1;
-            loader.grenadeIn = Clip("grenadeIn");
-            loader.PatronOff = Clip("PatronOff");
             return loader;
         }
     }

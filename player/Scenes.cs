@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,6 +16,7 @@ namespace Player
         {
             Engine.Scenes["intro"] = Intro;
             Engine.Scenes["mainScene"] = Revolver;
+            Engine.Scenes["musket"] = Musket;
         }
 
         /// <summary>The camera and "_init", which every scene has.</summary>
@@ -31,11 +33,19 @@ namespace Player
             var go = new GameObject(name);
             if (parent != null) go.transform.parent = parent.transform;
             go.transform.localPosition = new Vector3(x, y, 0);
-            foreach (Type type in components) go.AddComponent(type);
+            foreach (Type type in components) Placeholders(go.AddComponent(type));
             return go;
         }
 
-        static T Add<T>(GameObject go) where T : Component => go.AddComponent<T>();
+        static T Add<T>(GameObject go) where T : Component => (T)Placeholders(go.AddComponent<T>());
+
+        /// <summary>Gives each AudioClip field of a script a blank clip named after the field.</summary>
+        static Component Placeholders(Component c)
+        {
+            foreach (FieldInfo f in c.GetType().GetFields())
+                if (f.FieldType == typeof(AudioClip)) f.SetValue(c, Clip(f.Name));
+            return c;
+        }
 
         static AudioClip Clip(string name) => new AudioClip { name = name };
 
