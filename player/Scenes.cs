@@ -17,6 +17,7 @@ namespace Player
             Engine.Scenes["intro"] = Intro;
             Engine.Scenes["mainScene"] = Revolver;
             Engine.Scenes["musket"] = Musket;
+            Engine.Scenes["flarePistol"] = FlarePistol;
         }
 
         /// <summary>The camera and "_init", which every scene has.</summary>

@@ -340,6 +340,7 @@ public class DragObject : MonoBehaviour
 		if (FlarePistol)
 		{
 			yield return new WaitForSeconds(0.3f);
+			StartCoroutine(ShowgParts());
 		}
 
 
