@@ -113,16 +113,17 @@ namespace Player
             Engine.Frame();
         }
 
-        /// <summary>Drags in steps to a screen point; over a target, the physics then reports the
-        /// target's collider entered.</summary>
+        /// <summary>Drags to a screen point in steps of about 20 pixels, ten at least; over a target,
+        /// the physics then reports the target's collider entered.</summary>
         static void Drag(GameObject go, Vector3 to, GameObject target)
         {
             Press(go);
             Vector3 from = Input.mousePosition;
             Engine.MouseDragged = go;
-            for (int i = 1; i <= Steps; i++)
+            int steps = Math.Max(Steps, (int)((to - from).magnitude / 20));
+            for (int i = 1; i <= steps; i++)
             {
-                Input.mousePosition = from + (to - from) * ((float)i / Steps);
+                Input.mousePosition = from + (to - from) * ((float)i / steps);
                 Engine.Frame();
             }
             Engine.MouseDragged = null;

@@ -9,7 +9,7 @@ namespace Player
         {
             Common();
             GameObject revolver = Obj("revolver", null, 0, 0, typeof(guncontrol));
-            GameObject gun = Obj("gun", revolver, 0, 0, typeof(Animator), typeof(gunshake), typeof(SW_629_eff));
+            GameObject gun = Obj("gun", revolver, 0, 0, typeof(Animator), typeof(gunshake), typeof(SW_629_eff), typeof(shakeRotate));
             Obj("eff_pucaj", revolver, 4, 1, typeof(ParticleSystem));
             Obj("EmptObj", null, 0, 3);
             Obj("swipe", null, 0, 0, typeof(_swipe));

@@ -18,6 +18,9 @@ namespace Player
             Engine.Scenes["mainScene"] = Revolver;
             Engine.Scenes["musket"] = Musket;
             Engine.Scenes["flarePistol"] = FlarePistol;
+            Engine.Scenes["shotgun"] = () => Slide(false, false);
+            Engine.Scenes["gatling"] = () => Slide(true, false);
+            Engine.Scenes["lever"] = () => Slide(false, true);
         }
 
         /// <summary>The camera and "_init", which every scene has.</summary>
