@@ -58,7 +58,8 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip oneShot) => Engine.Print(name, "AudioSource.PlayOneShot " + (oneShot == null ? "(none)" : oneShot.name));
     }
 
-    public class Renderer : Component
+    /// <summary>What renderers and colliders share here: enabled, printed when it changes.</summary>
+    public class Switchable : Component
     {
         bool on = true;
 
@@ -72,26 +73,15 @@ namespace UnityEngine
             }
         }
     }
+
+    public class Renderer : Switchable { }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
     }
 
-    public class Collider : Component
-    {
-        bool on = true;
-
-        public bool enabled
-        {
-            get => on;
-            set
-            {
-                if (on != value) Engine.Print(name, GetType().Name + ".enabled " + value);
-                on = value;
-            }
-        }
-    }
+    public class Collider : Switchable { }
 
     public class BoxCollider : Collider { }
 
