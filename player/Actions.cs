@@ -35,6 +35,7 @@ namespace Player
         {
             string[] a = Regex.Matches(line.Split('#')[0], "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
             if (a.Length == 0) return;
+            Engine.StartPending();
             bool named = a[0] == "click" || a[0] == "press" || a[0] == "release" || a[0] == "drag" || a[0] == "send";
             GameObject go = named ? Find(a[1]) : null;
             if (named && go == null || a[0] != "send" && go != null && !Touchable(go)) return;

@@ -28,10 +28,10 @@ namespace Tests
         [Fact]
         public void NewSceneLoadsMainSceneAndEscapeQuits()
         {
-            string log = Game.Play("intro", "wait 0.1", "send LoadScene NewScene");
+            string log = Game.Play("intro", "wait 0.1", "send LoadScene NewScene", "click otvarac");
             Assert.Contains("Application: scene mainScene loaded", log);
             Assert.Null(GameObject.Find("LoadScene"));
-            Assert.NotNull(GameObject.Find("_init"));
+            Assert.True(lockSC.locktrig);
 
             Game.Play("intro", "key Escape");
             Assert.True(Engine.Quit);

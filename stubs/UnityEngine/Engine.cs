@@ -99,6 +99,7 @@ namespace UnityEngine
         public static void Frame()
         {
             inFrame = true;
+            StartPending();
             if (MouseOver != null && MouseOver.activeInHierarchy) Broadcast(MouseOver, "OnMouseOver", null);
             if (MouseDragged != null && MouseDragged.activeInHierarchy) Broadcast(MouseDragged, "OnMouseDrag", null);
             var live = new List<MonoBehaviour>();
@@ -106,12 +107,6 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is MonoBehaviour mb && mb.enabled) live.Add(mb);
-            foreach (MonoBehaviour mb in live)
-                if (Live(mb) && !mb.started)
-                {
-                    mb.started = true;
-                    Message(mb, "Start", null);
-                }
             foreach (MonoBehaviour mb in live)
                 if (Live(mb)) Message(mb, "Update", null);
             foreach (Routine r in routines.ToArray())
@@ -130,6 +125,20 @@ namespace UnityEngine
                 pendingScene = null;
                 LoadScene(scene);
             }
+        }
+
+        /// <summary>Start for every live script that has not had it: a frame begins with it, before the
+        /// input messages, and the player calls it before an action.</summary>
+        public static void StartPending()
+        {
+            foreach (GameObject go in objects.ToArray())
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.components.ToArray())
+                        if (c is MonoBehaviour mb && Live(mb) && !mb.started)
+                        {
+                            mb.started = true;
+                            Message(mb, "Start", null);
+                        }
         }
 
         public static void Run(float seconds)
