@@ -106,7 +106,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray())
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
-                        if (c is MonoBehaviour mb && mb.enabled) live.Add(mb);
+                        if (c is MonoBehaviour mb && mb.enabled && mb.started) live.Add(mb);
             foreach (MonoBehaviour mb in live)
                 if (Live(mb)) Message(mb, "Update", null);
             foreach (Routine r in routines.ToArray())
