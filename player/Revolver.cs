@@ -4,8 +4,9 @@ namespace Player
 {
     public static partial class Scenes
     {
-        /// <summary>mainScene: the revolver, with its rotating lock, loaders, ejector and effects.</summary>
-        static void Revolver()
+        /// <summary>mainScene: the revolver, with its rotating lock, loaders, ejector and effects; colt: the same
+        /// with the Colt lock and hammer.</summary>
+        static void Revolver(bool colt)
         {
             Common();
             GameObject revolver = Obj("revolver", null, 0, 0, typeof(guncontrol));
@@ -22,7 +23,8 @@ namespace Player
 
             GameObject otvarac = Obj("otvarac", revolver, -1, 0.5f, typeof(Animator), typeof(BoxCollider));
             var lockScript = Add<lockSC>(otvarac);
-            lockScript.lockRotate = true;
+            lockScript.lockRotate = !colt;
+            lockScript.lockColt = colt;
             lockScript.chamberObj = chamber;
             lockScript.BurenceOtv = Sound(otvarac, "BurenceOtv");
             lockScript.BurenceZat = Sound(otvarac, "BurenceZat");
@@ -30,13 +32,14 @@ namespace Player
 
             GameObject oroz = Obj("Oroz", revolver, -2, 1.5f, typeof(Animator), typeof(BoxCollider));
             var hammer = Add<backtriger>(oroz);
+            hammer.Colt = colt;
             hammer.BTrigerAudio = Sound(oroz, "BTrigerAudio");
             hammer.BTrigerAudioRel = Sound(oroz, "BTrigerAudioRel");
 
             GameObject okidac = Obj("okidac", revolver, -1.5f, -1, typeof(Animator), typeof(AudioSource), typeof(BoxCollider));
             Add<trigerscript>(okidac);
 
-            Obj("Indicator", null, 6, 3, typeof(SpriteRenderer), typeof(Spinning)).GetComponent<Renderer>().enabled = false;
+            Obj("Indicator", null, 6, 3, typeof(SpriteRenderer), typeof(BoxCollider), typeof(Spinning)).GetComponent<Renderer>().enabled = false;
             Add<metakload>(Obj("metakload", null, -6, -3, typeof(SpriteRenderer), typeof(BoxCollider))).metakobj =
                 Obj("metak", revolver, 0, 0, typeof(Animator), typeof(SpriteRenderer));
             Add<moon>(Obj("moon", null, -4, -3, typeof(SpriteRenderer), typeof(BoxCollider))).moonobj =

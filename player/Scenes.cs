@@ -15,7 +15,8 @@ namespace Player
         public static void Register()
         {
             Engine.Scenes["intro"] = Intro;
-            Engine.Scenes["mainScene"] = Revolver;
+            Engine.Scenes["mainScene"] = () => Revolver(false);
+            Engine.Scenes["colt"] = () => Revolver(true);
             Engine.Scenes["musket"] = Musket;
             Engine.Scenes["flarePistol"] = FlarePistol;
             Engine.Scenes["shotgun"] = () => Slide(false, false);

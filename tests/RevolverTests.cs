@@ -92,9 +92,7 @@ namespace Tests
             log = Game.Then("release Oroz", "wait 0.1");
             Assert.Matches(@"0\.1[02] Oroz: Animator\.Play orozDecock", log);
 
-            Game.Play("mainScene");
-            GameObject.Find("Oroz").GetComponent<backtriger>().Colt = true;
-            Game.Then("click Oroz");
+            Game.Play("colt", "click Oroz");
             log = Game.Then("click Oroz", "wait 0.1");
             Assert.False(backtriger.cock);
             Assert.Contains("okidac: Animator.Play triggerOdPola", log);
