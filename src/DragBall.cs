@@ -72,7 +72,7 @@ public class DragBall : MonoBehaviour {
         // pose.
         GetComponent<Animator>().Play("zrnoSpawn");
     }
-    void OnMousePress()
+    void OnMouseDown()
     {
         GetComponent<Animator>().enabled = false;
         prstDole = true;

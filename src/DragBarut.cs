@@ -70,7 +70,7 @@ public class DragBarut : MonoBehaviour {
         // switched on and off.
         GetComponent<Animation>().Play("barutIdle");
     }
-    void OnMousePress()
+    void OnMouseDown()
     {        
         GetComponent<Animator>().enabled = false;
         prstDole = true;
@@ -221,15 +221,14 @@ public class DragBarut : MonoBehaviour {
     }
 
     /// <summary>
-    /// A drop in the barrel loads only while the rifle is rotated. Powder can load again if it is
-    /// not already busy, because powdered is not checked here.
+    /// A drop in the barrel loads only while the rifle is rotated and no powder is in yet.
     /// </summary>
     private void OnMouseUp()
     {
         prstDole = false;
 
         if (entered==true) {
-            if (rifleRotate.musketRot == true) {
+            if (rifleRotate.musketRot == true && powdered == false) {
                 GetComponent<Animator>().enabled = true;
                 UbaciMetak();
             } else if (rifleRotate.musketRot == true && powdered == true) {

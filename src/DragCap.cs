@@ -69,7 +69,7 @@ public class DragCap : MonoBehaviour {
 
         GetComponent<Animator>().Play("capIdle");
     }
-    void OnMousePress()
+    void OnMouseDown()
     {
         GetComponent<Animator>().enabled = false;
         prstDole = true;

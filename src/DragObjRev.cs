@@ -276,7 +276,7 @@ public class DragObjRev : MonoBehaviour
 	}
 	void zvukPatrona()
 	{
-
+		grA.pitch = 1;
 		grA.PlayOneShot(grenadeIn);
 
 	}
@@ -382,7 +382,7 @@ public class DragObjRev : MonoBehaviour
 	{
 		if (single)
 		{
-			// The pitch stays changed on the shared AudioSource, so later load sounds use it too.
+			// The reject sound's pitch; zvukPatrona sets it back to 1 for the load sound.
 			grA.pitch = 1.25f;
 
 		}

@@ -72,11 +72,7 @@ public class DragObject : MonoBehaviour
 		GetComponent<Animation>().Play("GranSpawn");
 	}
 
-	/// <summary>
-	/// Unity has no OnMousePress message, so nothing calls this unless something invokes it by
-	/// name.
-	/// </summary>
-	void OnMousePress()
+	void OnMouseDown()
 	{
 		if (!grIn)
 		{

@@ -116,6 +116,10 @@ public class TextManager : MonoBehaviour
 				textTable.Add(lastKey, value); 
 			} 
 		} 
+		if (key != null && value != null) 
+		{ 
+			textTable.Add(key, value); 
+		} 
  
 		// Toggling each tx_LOC's parent off and on re-runs its enable logic so visible texts pick
 		// up the new language.

@@ -72,6 +72,7 @@ public class backtriger : MonoBehaviour
         if (cock)
         {
             GetComponent<Animator>().Play("orozDecock");
+            cock = false;
             BTrigerAudioRel.Play();
             backtrig1 = false;
         }

@@ -57,6 +57,7 @@ public class chamber3d: MonoBehaviour
 			// A second tap clears spinTap, which breaks the running spin loop. The coroutine
 			// started by that tap then exits at once.
 			spinTap = !spinTap;
+			StopCoroutine ("dragbarell");
 			StartCoroutine ("dragbarell");
 		} else
         if (lockSC.locktrig)

@@ -336,7 +336,8 @@ public class gizmoShotgun : MonoBehaviour
             L2 = true;
             isOn = true;
             prstDole = true;
-            // Speed 0 freezes the button's idle animation while the finger holds it.
+            // Speed 0 freezes the button's idle animation while the finger holds it; OnMouseUp
+            // restores it.
             repetA.speed = 0;  //// zaustavi renovi anim !!!
             GetComponent<Animator>().enabled = false;
             // Store offset = gameobject local pos - mouse world pos
@@ -536,7 +537,7 @@ public class gizmoShotgun : MonoBehaviour
                         }
                         rotiran = true;
                     }
-                else rotiran = false;
+                else if (transform.localPosition.x < XlockMax * 0.77 || transform.localPosition.x > XlockMax * 0.63) rotiran = false;
                 // The third band, 0.77 to 0.63 of XlockMax, for example -1.54 <= x <= -1.26 when
                 // XlockMax = -2.
                 if (transform.localPosition.x >= XlockMax * 0.77 && transform.localPosition.x <= XlockMax * 0.63)
@@ -560,7 +561,7 @@ public class gizmoShotgun : MonoBehaviour
                         }
                         rotiran = true;
                     }
-                else rotiran = false;
+                else if (transform.localPosition.x < XlockMax * 0.55 || transform.localPosition.x >= XlockMax * 0.33) rotiran = false;
 
 
             // The full-back action runs only while isOn is set, and isOn is cleared inside. So
@@ -621,9 +622,12 @@ public class gizmoShotgun : MonoBehaviour
                     StartCoroutine("MeciAnim");
                     Debug.Log("Izlaze Meci        odavde  2");
                     StartCoroutine(Bullets_Fall());
-                    GameObject clicko = GameObject.Find("gui_bullets") as GameObject;
-                    bulletsNo xx = clicko.GetComponent(typeof(bulletsNo)) as bulletsNo;
-                    xx.dec_bulets();
+                    if (!main_init._unlimitAmmo)
+                    {
+                        GameObject clicko = GameObject.Find("gui_bullets") as GameObject;
+                        bulletsNo xx = clicko.GetComponent(typeof(bulletsNo)) as bulletsNo;
+                        xx.dec_bulets();
+                    }
                     gizmoShotgun.OnceReloaded = false;
 
                 }
@@ -744,6 +748,7 @@ public class gizmoShotgun : MonoBehaviour
                 isOn = false;
             }
             prstDole = false;
+            repetA.speed = 1;
             if (!sacmara)
             {
                 // For non-shotguns the Animator is re-enabled so the bolt springs back by itself.

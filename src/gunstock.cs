@@ -102,8 +102,7 @@ public class gunstock : MonoBehaviour
 
     void LateUpdate()
     {
-        // Zoom tracking is skipped while the camera size is exactly 2 or 4.
-        if (m203 && Camera.main.orthographicSize != 2 && Camera.main.orthographicSize != 4)
+        if (m203)
         {
             float scroll = Input.GetAxis("Mouse ScrollWheel");
             targetOrtho -= scroll * zoomSpeed;

@@ -78,10 +78,13 @@ public class triggerFlint : MonoBehaviour {
 	/// </summary>
 	void OnMouseOver()
 	{
+		// A press that began elsewhere gets no OnMouseUp here, so a release seen over the trigger
+		// also clears pressed.
+		if(!Input.GetButton("Fire1")) pressed=false;
 		if(DragCap.prstDole==false && sipkaFlint.prstDole==false && DragBarut.prstDole==false && DragBall.prstDole==false && setTrigger.prstDole==false)
 		{
 			// nextFire throttles polling to once per fireRate (0.15 s); pressed then limits it to
-			// one shot per click until OnMouseUp clears it.
+			// one shot per click until the release clears it.
 			if(Input.GetButton("Fire1") && Time.time> nextFire)
 			{
 				nextFire = Time.time + fireRate;

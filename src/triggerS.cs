@@ -48,6 +48,9 @@ public class triggerS : MonoBehaviour {
     }
     void OnMouseOver()
     {
+        // A press that began elsewhere gets no OnMouseUp here, so a release seen over the trigger
+        // also clears pressed.
+        if (!Input.GetButton("Fire1")) pressed = false;
         // Firing is blocked while a round is being dragged, and Time.time > nextFire allows at
         // most one try per fireRate seconds while the button is held.
         if (!DragObject.prstDole && Input.GetButton("Fire1") && Time.time > nextFire)
@@ -56,7 +59,7 @@ public class triggerS : MonoBehaviour {
             nextFire = Time.time + fireRate;
 
 
-            // pressed is cleared only in OnMouseUp, so holding the button fires once per press.
+            // pressed is cleared only on release, so holding the button fires once per press.
             if (!pressed)
             { //ovo je da se prvo okine animacija orozja a onda prednje zadnja
               //prvo se okida ovaj animaotr event a u koroutini na pucaj i grenade anim

@@ -19,7 +19,8 @@ namespace Tests
             Assert.DoesNotContain("Locked", log);
             Assert.False(DragObject.grIn);
 
-            log = Game.Then("click Okidac", "wait 0.5");
+            Game.PressFromElsewhere("Okidac");
+            log = Game.Then("wait 0.2", "click Okidac", "wait 0.5");
             Assert.Contains("Okidac: AudioSource.PlayOneShot Locked", log);
             Assert.DoesNotContain("FlareP_Recoil", log);
         }

@@ -19,6 +19,17 @@ namespace Tests
             return Then(output, actions);
         }
 
+        /// <summary>A press that began off NAME and is released over it: NAME gets OnMouseOver, no OnMouseUp.</summary>
+        public static void PressFromElsewhere(string name)
+        {
+            Input.fire1 = true;
+            Engine.MouseOver = GameObject.Find(name);
+            Engine.Frame();
+            Input.fire1 = false;
+            Engine.Frame();
+            Engine.MouseOver = null;
+        }
+
         /// <summary>Types more actions in the running scene; returns only what they print.</summary>
         public static string Then(params string[] actions) => Then(new StringWriter(), actions);
 

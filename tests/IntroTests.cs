@@ -78,12 +78,13 @@ namespace Tests
         public void UnknownOrEmptyKeysComeBackAsTheKeyAndValuesKeepTheirLines()
         {
             Game.Play("intro");
-            Write("local_rules", "msgid \"empty\"\nmsgstr \"\"\n\nmsgid \"lines\"\nmsgstr \"\"\n\nfirst\n\nthird\n");
+            Write("local_rules", "msgid \"empty\"\nmsgstr \"\"\n\nmsgid \"lines\"\nmsgstr \"\"\n\nfirst\n\nthird\nmsgid \"last\"\nmsgstr \"end\"");
             Assert.True(TextManager.LoadLanguage("local_rules"));
 
             Assert.Equal("nothing", TextManager.GetText("nothing"));
             Assert.Equal("empty", TextManager.GetText("empty"));
             Assert.Equal("first\n\nthird", TextManager.GetText("lines"));
+            Assert.Equal("end", TextManager.GetText("last"));
         }
     }
 }

@@ -55,7 +55,8 @@ namespace Tests
             Assert.DoesNotContain("MusketRecoil", log);
             Assert.True(orozFlint.cocked);
 
-            log = Game.Then("click setTrigger", "click Okidac", "wait 1.5");
+            Game.PressFromElsewhere("Okidac");
+            log = Game.Then("click setTrigger", "wait 0.2", "click Okidac", "wait 1.5");
             Assert.Contains("GameObject: Animator.Play MusketRecoil", log);
             Assert.Contains("Okidac: AudioSource.PlayOneShot GunShot", log);
             Assert.Contains("eff_pucaj: ParticleSystem.Play", log);

@@ -91,6 +91,9 @@ namespace Tests
             Assert.Contains("Oroz: Animator.Play orozCock", log);
             log = Game.Then("release Oroz", "wait 0.1");
             Assert.Matches(@"0\.1[02] Oroz: Animator\.Play orozDecock", log);
+            Game.Then("press Oroz");
+            Assert.True(backtriger.cock);
+            Assert.Equal(300, guncontrol.metakid);
 
             Game.Play("colt", "click Oroz");
             log = Game.Then("click Oroz", "wait 0.1");

@@ -40,6 +40,9 @@ namespace Tests
             Assert.InRange(GameObject.Find("gun").transform.rotation.eulerAngles.z, 0.1f, 2);
             log = Game.Then("drag rel_button 1100 540", "wait 0.5");
             Assert.Contains("rel_button: AudioSource.PlayOneShot Gun_Reload_Fwd", log);
+            Assert.Equal(1, GameObject.Find("rel_button").GetComponent<Animator>().speed);
+            log = Game.Then("drag rel_button 843 540", "drag rel_button 1100 540", "wait 0.5");
+            Assert.Equal(1, Count(log, "DRUGA TRECINA"));
 
             log = Game.Then("click Okidac", "send rel_button ReloadBack", "wait 0.3", "send rel_button ReloadFwd", "wait 1.2");
             Assert.Equal(1, Count(log, "Caure: ParticleSystem.Emit 1"));
@@ -86,6 +89,19 @@ namespace Tests
 
             Game.Then("send rel_button ReloadBack");
             Assert.Equal(-2.14f, GameObject.Find("rel_button").transform.localPosition.x, 3);
+
+            main_init._unlimitAmmo = true;
+            try
+            {
+                log = Game.Play("gatling", "drag Shell cev", "wait 1", "drag Shell cev", "wait 1");
+                for (int i = 0; i < 2; i++) log += Game.Then("drag rel_button 700 540", "drag rel_button 1100 540", "wait 1");
+                Assert.Equal(1, Count(log, "Meci: ParticleSystem.Emit 1"));
+                Assert.Equal(2, bulletsNo.Bullets);
+            }
+            finally
+            {
+                main_init._unlimitAmmo = false;
+            }
         }
 
         [Fact]
@@ -116,6 +132,8 @@ namespace Tests
             Assert.Equal(10, Camera.main.orthographicSize, 3);
             Game.Then("scroll 1", "wait 1");
             Assert.Equal(9, Camera.main.orthographicSize, 3);
+            Game.Then("scroll 20", "wait 3", "scroll -1", "wait 1");
+            Assert.Equal(3, Camera.main.orthographicSize, 3);
         }
     }
 }
