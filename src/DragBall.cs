@@ -195,28 +195,28 @@ public class DragBall : MonoBehaviour {
             go.transform.parent = player;
             if (rifleRotate.musketRot==false) {
                 if (zrnoIn==false) {
-                    go.transform.localPosition = (Vector3)helpPosBarut;
+                    go.transform.localPosition = helpPosBarut;
                     Debug.Log("       helpPosBarut       !!!!!");
                 } else if (DragBarut.powdered == true && zrnoIn == true && sipkaFlint.rodRammed == true && DragCap.capOn == false) {
-                    go.transform.localPosition = (Vector3)helpPosCap;
+                    go.transform.localPosition = helpPosCap;
                 } else if (DragBarut.powdered == true && zrnoIn == true && sipkaFlint.rodRammed == true && DragCap.capOn == true) {
                     // StopCoroutine by name only stops copies started by name. The hint created
                     // above still remains.
                     StopCoroutine("NeedHelp");
                 } else if (DragBarut.powdered == true && zrnoIn == true && DragCap.capOn == false && sipkaFlint.rodRammed == false) {
-                    go.transform.localPosition = (Vector3)helpSipkaVodoravno;
+                    go.transform.localPosition = helpSipkaVodoravno;
                 }
             } else if (rifleRotate.musketRot == true && DragBarut.powdered == false) {
-                go.transform.localPosition = (Vector3)helpNapunjen;
+                go.transform.localPosition = helpNapunjen;
                 Debug.Log("        helpNapunjen       !!!!!");                
             } else if (rifleRotate.musketRot == true && DragBarut.powdered == true && zrnoIn == false) {
-                go.transform.localPosition = (Vector3)helpPositionCev;
+                go.transform.localPosition = helpPositionCev;
                 Debug.Log("        helpPositionCev       !!!!!"); 
             } else if (rifleRotate.musketRot == true && DragBarut.powdered == true && zrnoIn == true && sipkaFlint.rodRammed == false) {
-                go.transform.localPosition = (Vector3)helpIspraviPusku;
+                go.transform.localPosition = helpIspraviPusku;
                 Debug.Log("        helpIspraviPusku       !!!!!");                
             } else if (rifleRotate.musketRot == true && DragBarut.powdered == true && zrnoIn == true && sipkaFlint.rodRammed == true) {
-                go.transform.localPosition = (Vector3)helpSveZavrseno;
+                go.transform.localPosition = helpSveZavrseno;
                 Debug.Log("        helpIspraviPusku       !!!!!");                
             }
             P++;

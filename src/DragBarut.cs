@@ -177,26 +177,26 @@ public class DragBarut : MonoBehaviour {
             go.transform.parent = player;
             if (rifleRotate.musketRot==false) {
                 if (powdered == false && DragBall.zrnoIn == false) {
-                    go.transform.localPosition = (Vector3)helpPositionRot;
+                    go.transform.localPosition = helpPositionRot;
                     Debug.Log("        HELP    1    POZVAN       !!!!!");              
                 } else if (powdered == true && DragBall.zrnoIn == true && sipkaFlint.rodRammed == true && DragCap.capOn == false) {
-                    go.transform.localPosition = (Vector3)helpPosCap;
+                    go.transform.localPosition = helpPosCap;
                 } else if (powdered == true && DragBall.zrnoIn == true && DragCap.capOn == false && sipkaFlint.rodRammed == false) {
-                    go.transform.localPosition = (Vector3)helpSipkaVodoravno;
+                    go.transform.localPosition = helpSipkaVodoravno;
                 } else if (powdered == true && DragBall.zrnoIn == true && sipkaFlint.rodRammed == true && DragCap.capOn == true) {
                     StopCoroutine("NeedHelp");
                 }
             } else if (rifleRotate.musketRot == true && powdered == true && DragBall.zrnoIn == false) {
-                go.transform.localPosition = (Vector3)helpPosNapunjen;
+                go.transform.localPosition = helpPosNapunjen;
                 Debug.Log("        HELP    2    POZVAN       !!!!!");
             } else if (rifleRotate.musketRot == true && powdered == true && DragBall.zrnoIn == true && sipkaFlint.rodRammed == false) {
-                go.transform.localPosition = (Vector3)helpIspraviPusku;
+                go.transform.localPosition = helpIspraviPusku;
                 Debug.Log("        HELP    3    POZVAN       !!!!!");
             } else if (rifleRotate.musketRot == true && powdered == true && DragBall.zrnoIn == true && sipkaFlint.rodRammed == true) {
-                go.transform.localPosition = (Vector3)helpSveZavrseno;
+                go.transform.localPosition = helpSveZavrseno;
                 Debug.Log("        helpIspraviPusku       !!!!!");                
             } else {
-                go.transform.localPosition = (Vector3)helpPositionCev;
+                go.transform.localPosition = helpPositionCev;
                 Debug.Log("        HELP    4    POZVAN       !!!!!");
             }
             P++;

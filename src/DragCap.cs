@@ -174,23 +174,23 @@ public class DragCap : MonoBehaviour {
             go.transform.parent = player;
             if (rifleRotate.musketRot==false) {
                 if (orozFlint.halfCocked==false) {
-                    go.transform.localPosition = (Vector3)helpPosDecocked; 
+                    go.transform.localPosition = helpPosDecocked; 
                     Debug.Log("        HELP    1    POZVAN       !!!!!");
                 } else if (entered == false) {
-                    go.transform.localPosition = (Vector3)helpPosDecocked;
+                    go.transform.localPosition = helpPosDecocked;
                     Debug.Log("        ENTER FALSE HELP   ");
                 }
             } else if (rifleRotate.musketRot == true && DragBarut.powdered == false) {
-                go.transform.localPosition = (Vector3)helpNapunjen;
+                go.transform.localPosition = helpNapunjen;
                 Debug.Log("        helpNapunjen       !!!!!");
             } else if (rifleRotate.musketRot == true && DragBarut.powdered == true && DragBall.zrnoIn==false) {
-                go.transform.localPosition = (Vector3)helpPosNapunjen;
+                go.transform.localPosition = helpPosNapunjen;
                 Debug.Log("        HELP    2    POZVAN       !!!!!");
             } else if (rifleRotate.musketRot == true && DragBarut.powdered == true && DragBall.zrnoIn == true && sipkaFlint.rodRammed==false) {
-                go.transform.localPosition = (Vector3)helpIspraviPusku;
+                go.transform.localPosition = helpIspraviPusku;
                 Debug.Log("        HELP    3    POZVAN       !!!!!");
             } else if (rifleRotate.musketRot == true && DragBarut.powdered == true && DragBall.zrnoIn == true && sipkaFlint.rodRammed == true) {
-                go.transform.localPosition = (Vector3)helpSveZavrseno;
+                go.transform.localPosition = helpSveZavrseno;
                 Debug.Log("        helpIspraviPusku       !!!!!");
             }
             P++;

@@ -41,7 +41,7 @@ public class TextManager : MonoBehaviour
 			if (instance == null) 
 			{ 
 				GameObject gameObject = new GameObject("_LNG"); 
-				instance = (TextManager)gameObject.AddComponent(typeof(TextManager)); 
+				instance = gameObject.AddComponent<TextManager>(); 
 			} 
  
 			return instance; 
@@ -66,7 +66,7 @@ public class TextManager : MonoBehaviour
  
 		// Loads Resources/Languages/<filename> as a TextAsset; a missing file returns false before
 		// the table is cleared.
-		string path = "Languages/" + filename + string.Empty; 
+		string path = "Languages/" + filename; 
 		TextAsset textAsset = (TextAsset)Resources.Load(path, typeof(TextAsset)); 
 		if (textAsset == null) 
 		{ 

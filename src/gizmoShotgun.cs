@@ -88,10 +88,10 @@ public class gizmoShotgun : MonoBehaviour
         rotiran = false;
         metakCev.GetComponent<SpriteRenderer>().enabled = false;
         GameObject pun = GameObject.Find("rel_button");
-        repetA = pun.GetComponent<Animator>() as Animator;
-        relAnim = pun.GetComponent<Animation>() as Animation;
+        repetA = pun.GetComponent<Animator>();
+        relAnim = pun.GetComponent<Animation>();
         GameObject pun2 = GameObject.Find("rel_button");
-        aud = pun2.GetComponent<AudioSource>() as AudioSource;
+        aud = pun2.GetComponent<AudioSource>();
         aud.pitch = 1.1f;
         reloaded = false;
         OnceReloaded = false;
@@ -158,8 +158,8 @@ public class gizmoShotgun : MonoBehaviour
             // unchanged.
             if (!main_init._unlimitAmmo)
             {
-                GameObject clicko = GameObject.Find("gui_bullets") as GameObject;
-                bulletsNo xx = clicko.GetComponent(typeof(bulletsNo)) as bulletsNo;
+                GameObject clicko = GameObject.Find("gui_bullets");
+                bulletsNo xx = clicko.GetComponent<bulletsNo>();
                 xx.dec_bulets();
             }
         }
@@ -624,8 +624,8 @@ public class gizmoShotgun : MonoBehaviour
                     StartCoroutine(Bullets_Fall());
                     if (!main_init._unlimitAmmo)
                     {
-                        GameObject clicko = GameObject.Find("gui_bullets") as GameObject;
-                        bulletsNo xx = clicko.GetComponent(typeof(bulletsNo)) as bulletsNo;
+                        GameObject clicko = GameObject.Find("gui_bullets");
+                        bulletsNo xx = clicko.GetComponent<bulletsNo>();
                         xx.dec_bulets();
                     }
                     gizmoShotgun.OnceReloaded = false;
