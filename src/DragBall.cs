@@ -191,7 +191,7 @@ public class DragBall : MonoBehaviour {
             player = GO_To_Transform.transform;
             // The spawn position is replaced at once by the parent-relative position set below. If
             // no branch matches, the hint stays where it was spawned.
-            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), player.transform.localPosition, Quaternion.identity); 
+            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), player.localPosition, Quaternion.identity); 
             go.transform.parent = player;
             if (rifleRotate.musketRot==false) {
                 if (zrnoIn==false) {

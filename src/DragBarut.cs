@@ -173,7 +173,7 @@ public class DragBarut : MonoBehaviour {
         if (stopHelp==false && showTips.tipsOn) {
             yield return new WaitForSeconds(0.5f);
             player = GO_To_Transform.transform;
-            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), player.transform.localPosition, Quaternion.identity); 
+            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), player.localPosition, Quaternion.identity); 
             go.transform.parent = player;
             if (rifleRotate.musketRot==false) {
                 if (powdered == false && DragBall.zrnoIn == false) {

@@ -4,7 +4,7 @@ public class SW_629_eff : MonoBehaviour {
 	
 	
 	void eff()
-	{transform.parent.transform.Find("eff_pucaj").GetComponent<ParticleSystem>().Play();
+	{transform.parent.Find("eff_pucaj").GetComponent<ParticleSystem>().Play();
 		
 		// Any exception from the global effects call is swallowed, and the particle effect has
 		// already started.

@@ -87,11 +87,10 @@ public class gizmoShotgun : MonoBehaviour
         prstDole = false;// da li je poc da se pomera !!!
         rotiran = false;
         metakCev.GetComponent<SpriteRenderer>().enabled = false;
-        GameObject pun = GameObject.Find("rel_button");
-        repetA = pun.GetComponent<Animator>();
-        relAnim = pun.GetComponent<Animation>();
-        GameObject pun2 = GameObject.Find("rel_button");
-        aud = pun2.GetComponent<AudioSource>();
+        GameObject relButton = GameObject.Find("rel_button");
+        repetA = relButton.GetComponent<Animator>();
+        relAnim = relButton.GetComponent<Animation>();
+        aud = relButton.GetComponent<AudioSource>();
         aud.pitch = 1.1f;
         reloaded = false;
         OnceReloaded = false;
@@ -158,9 +157,7 @@ public class gizmoShotgun : MonoBehaviour
             // unchanged.
             if (!main_init._unlimitAmmo)
             {
-                GameObject clicko = GameObject.Find("gui_bullets");
-                bulletsNo xx = clicko.GetComponent<bulletsNo>();
-                xx.dec_bulets();
+                GameObject.Find("gui_bullets").GetComponent<bulletsNo>().dec_bulets();
             }
         }
     }
@@ -381,9 +378,6 @@ public class gizmoShotgun : MonoBehaviour
                     transform.Rotate(_rotation);
                     // Store mouse
                     _mouseReference = Input.mousePosition;
-
-                    Vector3 mousePosition = new Vector3(Input.mousePosition.x, lockedYPosition, 0);
-                    Vector3 objPosition = Camera.main.ScreenToWorldPoint(mousePosition) + offset;
 
                     if (objToDrag.transform.localPosition.x <= 1.5)
                     {
@@ -624,9 +618,7 @@ public class gizmoShotgun : MonoBehaviour
                     StartCoroutine(Bullets_Fall());
                     if (!main_init._unlimitAmmo)
                     {
-                        GameObject clicko = GameObject.Find("gui_bullets");
-                        bulletsNo xx = clicko.GetComponent<bulletsNo>();
-                        xx.dec_bulets();
+                        GameObject.Find("gui_bullets").GetComponent<bulletsNo>().dec_bulets();
                     }
                     gizmoShotgun.OnceReloaded = false;
 
@@ -717,8 +709,6 @@ public class gizmoShotgun : MonoBehaviour
             {
                 transform.Rotate(new Vector3(0, 0, -trenutnaRot));
             }
-            Vector3 mousePosition = new Vector3(Input.mousePosition.x, lockedYPosition, 0);
-            Vector3 objPosition = Camera.main.ScreenToWorldPoint(mousePosition) + offset;
 
             if (objToDrag.transform.localPosition.x < 3f)
             {

@@ -33,10 +33,9 @@ public class gunstock : MonoBehaviour
     }
     void OnMouseUp()
     {
-        GameObject a = GameObject.Find("Drska_Levo");
-        Animation anim = a.GetComponent<Animation>();
-        GameObject b = GameObject.Find("Drska_Levo");
-        AudioSource edge = b.GetComponent<AudioSource>();
+        GameObject stock = GameObject.Find("Drska_Levo");
+        Animation anim = stock.GetComponent<Animation>();
+        AudioSource edge = stock.GetComponent<AudioSource>();
         if (drska == false)
         {
             drska = true;

@@ -83,7 +83,7 @@ public class lockSC : MonoBehaviour {
 			// Once 12 or more shots are counted, opening sends SarzerReklama to the _init object
 			// and restarts the count.
 			if(guncontrol.NoOfShots >= 12)
-			{GameObject.Find("_init").gameObject.SendMessage("SarzerReklama");
+			{GameObject.Find("_init").SendMessage("SarzerReklama");
 				guncontrol.NoOfShots = 0;
 			}
 			
@@ -174,7 +174,7 @@ public class lockSC : MonoBehaviour {
 		{yield return new WaitForSeconds(0.5f);
 
 			player = GameObject.Find("EmptObj").transform;
-			GameObject go = (GameObject) Instantiate(Resources.Load("HelpMe"),player.transform.localPosition,Quaternion.identity);
+			GameObject go = (GameObject) Instantiate(Resources.Load("HelpMe"),player.localPosition,Quaternion.identity);
 			
 			go.transform.parent = player;
 			go.transform.localPosition = helpPosition;

@@ -142,7 +142,7 @@ public class triggerFlint : MonoBehaviour {
 										grs.PlayOneShot(Capfire);
 
 										DragCap.capOn=false;
-										transform.parent.transform.Find("eff_pucaj2").GetComponent<ParticleSystem>().Play();
+										transform.parent.Find("eff_pucaj2").GetComponent<ParticleSystem>().Play();
 									}
 									StartCoroutine(changeBool());
 								}
@@ -442,7 +442,7 @@ public class triggerFlint : MonoBehaviour {
 
 	void Eff()
 	{
-		transform.parent.transform.Find("eff_pucaj").GetComponent<ParticleSystem>().Play();
+		transform.parent.Find("eff_pucaj").GetComponent<ParticleSystem>().Play();
 		
 		// Exceptions from the global effects hook are swallowed so a failure there cannot stop the
 		// shot sequence.

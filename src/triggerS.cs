@@ -227,7 +227,7 @@ public class triggerS : MonoBehaviour {
     void Eff()
     {
      // hemija s cestice
-        transform.parent.transform.Find("eff_pucaj").GetComponent<ParticleSystem>().Play();
+        transform.parent.Find("eff_pucaj").GetComponent<ParticleSystem>().Play();
         // Exceptions from the global effect hook are swallowed, so the shot sequence always
         // carries on.
         try
