@@ -22,7 +22,7 @@ public class DragBall : MonoBehaviour {
     public float toScalePos;
     public static bool zrnoIn = false;
 
-    Transform player;
+    Transform helpParent;
     public GameObject GO_To_Transform;
 
     public Vector2 helpPosBarut;
@@ -41,7 +41,7 @@ public class DragBall : MonoBehaviour {
     AudioSource grA;
     public static bool animRun;
     public AudioClip PatronOff;
-    private Vector2 nekiVector2;
+    private Vector2 scaledInitialPos;
 
     // Use this for initialization
     void Start () {
@@ -58,9 +58,9 @@ public class DragBall : MonoBehaviour {
         grIn = false;
         grA = GetComponent<AudioSource>();
 
-        nekiVector2 = initialPosition * toScalePos;
+        scaledInitialPos = initialPosition * toScalePos;
         // The z of distance - 21.5 is -1.5 at the default distance of 20.
-        scaledPos = new Vector3(nekiVector2.x, nekiVector2.y, distance-21.5f);
+        scaledPos = new Vector3(scaledInitialPos.x, scaledInitialPos.y, distance-21.5f);
         scaledPos43 = initialPosition43 * toScalePos;        
     }
     private void OnEnable()
@@ -188,11 +188,11 @@ public class DragBall : MonoBehaviour {
     {
         if (stopHelp==false && showTips.tipsOn) {
             yield return new WaitForSeconds(0.25f);
-            player = GO_To_Transform.transform;
+            helpParent = GO_To_Transform.transform;
             // The spawn position is replaced at once by the parent-relative position set below. If
             // no branch matches, the hint stays where it was spawned.
-            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), player.localPosition, Quaternion.identity); 
-            go.transform.parent = player;
+            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), helpParent.localPosition, Quaternion.identity); 
+            go.transform.parent = helpParent;
             if (rifleRotate.musketRot==false) {
                 if (zrnoIn==false) {
                     go.transform.localPosition = helpPosBarut;

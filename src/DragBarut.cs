@@ -21,7 +21,7 @@ public class DragBarut : MonoBehaviour {
     public float toScalePos;
     public static bool powdered;
 
-    Transform player;
+    Transform helpParent;
     public GameObject GO_To_Transform;
 
     public Vector2 helpPositionRot;
@@ -40,7 +40,7 @@ public class DragBarut : MonoBehaviour {
     AudioSource grA;
     public static bool animRun;
     public AudioClip PatronOff;
-    private Vector2 nekiVector2;
+    private Vector2 scaledInitialPos;
 
     // Use this for initialization
     void Start () {
@@ -57,8 +57,8 @@ public class DragBarut : MonoBehaviour {
         grIn = false;
         grA = GetComponent<AudioSource>();
 
-        nekiVector2 = initialPosition * toScalePos;
-        scaledPos = new Vector3(nekiVector2.x, nekiVector2.y, distance-21.5f);
+        scaledInitialPos = initialPosition * toScalePos;
+        scaledPos = new Vector3(scaledInitialPos.x, scaledInitialPos.y, distance-21.5f);
         scaledPos43 = initialPosition43 * toScalePos;        
     }
     private void OnEnable()
@@ -172,9 +172,9 @@ public class DragBarut : MonoBehaviour {
     {
         if (stopHelp==false && showTips.tipsOn) {
             yield return new WaitForSeconds(0.5f);
-            player = GO_To_Transform.transform;
-            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), player.localPosition, Quaternion.identity); 
-            go.transform.parent = player;
+            helpParent = GO_To_Transform.transform;
+            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), helpParent.localPosition, Quaternion.identity); 
+            go.transform.parent = helpParent;
             if (rifleRotate.musketRot==false) {
                 if (powdered == false && DragBall.zrnoIn == false) {
                     go.transform.localPosition = helpPositionRot;

@@ -22,7 +22,7 @@ public class DragCap : MonoBehaviour {
     public float toScalePos;
     public static bool capOn = false;
 
-    Transform player;
+    Transform helpParent;
     public GameObject GO_To_Transform;
 
     public Vector2 helpPosDecocked;    
@@ -41,7 +41,7 @@ public class DragCap : MonoBehaviour {
     AudioSource grA;
     public static bool animRun;
     public AudioClip PatronOff;
-    private Vector2 nekiVector2;
+    private Vector2 scaledInitialPos;
 
     // Use this for initialization
     void Start () {
@@ -58,8 +58,8 @@ public class DragCap : MonoBehaviour {
         grIn = false;
         grA = GetComponent<AudioSource>();
 
-        nekiVector2 = initialPosition * toScalePos;
-        scaledPos = new Vector3(nekiVector2.x, nekiVector2.y, distance-21.5f);
+        scaledInitialPos = initialPosition * toScalePos;
+        scaledPos = new Vector3(scaledInitialPos.x, scaledInitialPos.y, distance-21.5f);
         scaledPos43 = initialPosition43 * toScalePos;        
     }
     private void OnEnable()
@@ -169,9 +169,9 @@ public class DragCap : MonoBehaviour {
     {
         if (stopHelp==false && showTips.tipsOn) {
             yield return new WaitForSeconds(0.5f);
-            player = GO_To_Transform.transform;
-            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), player.localPosition, Quaternion.identity); 
-            go.transform.parent = player;
+            helpParent = GO_To_Transform.transform;
+            GameObject go = (GameObject)Instantiate(Resources.Load("HelpMe"), helpParent.localPosition, Quaternion.identity); 
+            go.transform.parent = helpParent;
             if (rifleRotate.musketRot==false) {
                 if (orozFlint.halfCocked==false) {
                     go.transform.localPosition = helpPosDecocked; 

@@ -31,7 +31,7 @@ public class DragObjRev : MonoBehaviour
 	public static bool animRun;
 	public AudioClip PatronOff;
 
-	Vector2 nekiVector2;
+	Vector2 scaledInitialPos;
 	public bool moon;
 	public bool single;
 
@@ -61,8 +61,8 @@ public class DragObjRev : MonoBehaviour
 		grIn = false;
 		grA = GetComponent<AudioSource>();
 
-		nekiVector2 = initialPosition * toScalePos;
-		scaledPos = new Vector3(nekiVector2.x, nekiVector2.y, distance - OduzmiDistance);
+		scaledInitialPos = initialPosition * toScalePos;
+		scaledPos = new Vector3(scaledInitialPos.x, scaledInitialPos.y, distance - OduzmiDistance);
 		
 		// Example: with distance 20 on a wide screen, both scaledPos and scaledPos43 sit at z =
 		// -4.5.

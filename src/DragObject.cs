@@ -41,7 +41,7 @@ public class DragObject : MonoBehaviour
 	public bool leverAction;
 
 
-	Vector2 nekiVector2;
+	Vector2 scaledInitialPos;
 
 	void Start()
 	{
@@ -58,8 +58,8 @@ public class DragObject : MonoBehaviour
 
 		// Example: initialPosition (2, 1) with toScalePos 0.5 gives (1, 0.5); z becomes distance
 		// minus 21.5, so -1.5 with the default distance of 20.
-		nekiVector2 = initialPosition * toScalePos;
-		scaledPos = new Vector3(nekiVector2.x, nekiVector2.y, distance - 21.5f);
+		scaledInitialPos = initialPosition * toScalePos;
+		scaledPos = new Vector3(scaledInitialPos.x, scaledInitialPos.y, distance - 21.5f);
 
 		scaledPos43 = initialPosition43 * toScalePos;
 	}

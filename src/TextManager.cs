@@ -124,10 +124,10 @@ public class TextManager : MonoBehaviour
 		// Toggling each tx_LOC's parent off and on re-runs its enable logic so visible texts pick
 		// up the new language.
 		tx_LOC[] array = FindObjectsOfType(typeof(tx_LOC)) as tx_LOC[]; 
-		foreach (tx_LOC tx_LOC in array) 
+		foreach (tx_LOC text in array) 
 		{ 
-			tx_LOC.transform.parent.gameObject.SetActive(false); 
-			tx_LOC.transform.parent.gameObject.SetActive(true); 
+			text.transform.parent.gameObject.SetActive(false); 
+			text.transform.parent.gameObject.SetActive(true); 
 		} 
  
 		sr.Close(); 

@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class lockSC : MonoBehaviour {
 
-	Transform player;
+	Transform helpParent;
 	bool stopHelp;
 
 	public Vector2 helpPosition;
@@ -173,10 +173,10 @@ public class lockSC : MonoBehaviour {
 	{if(guncontrol.metakint > 0 && stopHelp == false)
 		{yield return new WaitForSeconds(0.5f);
 
-			player = GameObject.Find("EmptObj").transform;
-			GameObject go = (GameObject) Instantiate(Resources.Load("HelpMe"),player.localPosition,Quaternion.identity);
+			helpParent = GameObject.Find("EmptObj").transform;
+			GameObject go = (GameObject) Instantiate(Resources.Load("HelpMe"),helpParent.localPosition,Quaternion.identity);
 			
-			go.transform.parent = player;
+			go.transform.parent = helpParent;
 			go.transform.localPosition = helpPosition;
 			
 			
