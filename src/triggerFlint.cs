@@ -138,7 +138,7 @@ public class triggerFlint : MonoBehaviour {
 									// ejection play, but no recoil.
 									if(DragCap.capOn==true)
 									{
-										StartCoroutine(lskjuciKapislu());
+										StartCoroutine(iskljuciKapislu());
 										grs.PlayOneShot(Capfire);
 
 										DragCap.capOn=false;
@@ -213,7 +213,7 @@ public class triggerFlint : MonoBehaviour {
 	/// Ejects the spent cap, then respawns cap and ball sprites; sets fired and clears animRun
 	/// after 0.35 s.
 	/// </summary>
-	IEnumerator lskjuciKapislu()
+	IEnumerator iskljuciKapislu()
 	{
 		Kapisla.GetComponent<SpriteRenderer>().enabled=false;
 		Kapisla.GetComponent<Animator>().enabled=true;
@@ -272,9 +272,9 @@ public class triggerFlint : MonoBehaviour {
 		DragBall.zrnoIn=false;
 		DragCap.capOn=false;
 		DragBarut.powdered=false;
-		// lskjuciKapislu also sets fired and animRun on the same 0.35 s timing, so both coroutines
+		// iskljuciKapislu also sets fired and animRun on the same 0.35 s timing, so both coroutines
 		// end the shot together.
-		StartCoroutine(lskjuciKapislu());
+		StartCoroutine(iskljuciKapislu());
 		ZvukPucnja();
 		
 		if (!main_init._unlimitAmmo)
