@@ -293,7 +293,7 @@ public class DragObjRev : MonoBehaviour
 
 		if (lockSC.locktrig)
 		{
-			if (!animRun && guncontrol.metakint < 6)
+			if (!animRun && guncontrol.metakint < guncontrol.bulletnumber)
 			{
 				UbaciMetak();
 
@@ -349,7 +349,7 @@ public class DragObjRev : MonoBehaviour
 			if (lockSC.locktrig)
 			{
 				// single is tested before moon; with both set, the 6-round limit decides.
-				if (single && guncontrol.metakint < 6)
+				if (single && guncontrol.metakint < guncontrol.bulletnumber)
 				{
 					UbaciMetak();
 

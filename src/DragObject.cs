@@ -208,7 +208,7 @@ public class DragObject : MonoBehaviour
 		{
 			// Flare loading needs the barrel open, nothing already chambered, and no load, trigger
 			// or barrel animation running.
-			if (barrelS.barOpened && !grIn && !animRun && !animRun && !triggerS.animRun && !barrelS.animRun)
+			if (barrelS.barOpened && !grIn && !animRun && !triggerS.animRun && !barrelS.animRun)
 			{
 				UbaciMetak();
 			}
