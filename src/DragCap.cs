@@ -33,7 +33,7 @@ public class DragCap : MonoBehaviour {
     bool stopHelp;
     int P;
 
-    Transform kapisla;
+    Transform capParent;
 
     public static bool grIn;
     public static bool prstDole;
@@ -124,8 +124,8 @@ public class DragCap : MonoBehaviour {
             // Parenting to "Telo" makes the cap move with the rifle. Resetting the scale undoes
             // any scale inherited from the new parent. The call fails if no object named "Telo"
             // exists.
-            kapisla = GameObject.Find("Telo").transform;
-            transform.parent = kapisla;
+            capParent = GameObject.Find("Telo").transform;
+            transform.parent = capParent;
             transform.localScale = new Vector3(1f, 1f, 1f);
 
             StartCoroutine(GrenadeSnd());

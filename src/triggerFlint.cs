@@ -45,7 +45,7 @@ public class triggerFlint : MonoBehaviour {
 	GameObject SmokeEndEff;
 	public static int P;
 	public static bool animRun;
-	Transform kapisla;
+	Transform capParent;
 	public GameObject GO_To_Transform;
 	AudioSource grs;
 	float RanRange;
@@ -218,8 +218,8 @@ public class triggerFlint : MonoBehaviour {
 		Kapisla.GetComponent<SpriteRenderer>().enabled=false;
 		Kapisla.GetComponent<Animator>().enabled=true;
 		yield return new WaitForSeconds(0.25f);
-		kapisla=GO_To_Transform.transform;
-		Kapisla.transform.parent=kapisla;
+		capParent=GO_To_Transform.transform;
+		Kapisla.transform.parent=capParent;
 		Kapisla.GetComponent<BoxCollider>().enabled=true;
 		Kapisla.GetComponent<Animator>().enabled=true;
 		yield return new WaitForSeconds(0.1f);
